@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Picks one of two portraits on start and again on every enable.
+/// </summary>
+public class AvatarChangerPaessens : MonoBehaviour {
+	public Image image;
+	private Sprite[] sprites = new Sprite[2];
+	// Use this for initialization
+	void Start () {
+		sprites[0] = Resources.Load<Sprite> ("Sprites/paessens_osoba_1");
+		sprites[1] = Resources.Load<Sprite> ("Sprites/paessens_osoba_2");
+		System.Random rn = new System.Random();
+		int id = rn.Next(2);
+		image.sprite = sprites[id];
+	}
+	
+	void OnEnable(){
+		System.Random rn = new System.Random();
+		int id = rn.Next(2);
+		image.sprite = sprites[id];
+	}
+	
+	
+	void OnDisable(){
+	}
+  
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ShowInfo : MonoBehaviour {
+
+    public string InfoText;
+
+    public void ShowInfoPanel()
+    {
+        // The "1|" prefix is part of the payload format for the "hunger" event.
+        EventManager.TriggerEvent("hunger", "1|" + InfoText);
+    }
+	
+}
