@@ -580,7 +580,7 @@ public class Player
         if (Game.TurnsElapsed(lastWorkShopTurnNumber, 15))
         {
             moneyChange -= 200;
-            msg = (msg == null ? string.Empty : msg + System.Environment.NewLine) + "Schon 3 Runden wurde die Workshop bei Bestax nicht gemacht! (Geld -200)";
+            msg = (msg == null ? string.Empty : msg + System.Environment.NewLine) + "Schon 15 Runden wurde die Workshop bei Bestax nicht gemacht! (Geld -200)";
         }
         // Penalties are applied only when at least one message was produced. The money penalty
         // goes through addMoney, so it is dropped entirely if the player cannot afford it.
