@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
@@ -40,6 +41,68 @@ public static class Game
     private const string HouseBuilding = "House";
     private static readonly Vector3 apartmentDoor = new Vector3(-15.5f, 0, -4.5f);
     private static readonly Vector3 houseDoor = new Vector3(-20.5f, 0, -6.5f);
+
+    /// <summary>
+    /// A new game: the human players with ids from 1 on, the computer's as the last, the first
+    /// player on turn in round 1, and the data of the town.
+    /// </summary>
+    public static void NewGame(int humanPlayers, bool withComputer, double moneyGoal, int businessGoal, int pleasureGoal)
+    {
+        Players = new List<Player>();
+        for (int id = 1; id <= humanPlayers + (withComputer ? 1 : 0); id++)
+        {
+            Players.Add(new Player(id));
+        }
+        computerPlayer = withComputer;
+        MoneyGoal = moneyGoal;
+        BusinessGoal = businessGoal;
+        PleasureGoal = pleasureGoal;
+        currentPlayerPositionInList = 0;
+        CurrentTurnNumber = 1;
+        CurrentTurn = new Turn(Players[0]);
+        LoadData();
+    }
+
+    /// <summary>
+    /// Continues the game SaveGame wrote; false when there is none.
+    /// </summary>
+    public static bool LoadGame()
+    {
+        if (!File.Exists(SaveFilePath()))
+        {
+            return false;
+        }
+        SavedGame saved;
+        using (FileStream file = File.OpenRead(SaveFilePath()))
+        {
+            saved = (SavedGame)new DataContractSerializer(typeof(SavedGame)).ReadObject(file);
+        }
+        Players = saved.players.ConvertAll(player => player.GetPlayer());
+        currentPlayerPositionInList = saved.currentPlayerPositionInList;
+        CurrentTurnNumber = saved.currentTurnNumber;
+        MoneyGoal = saved.moneyGoal;
+        BusinessGoal = saved.businessGoal;
+        PleasureGoal = saved.pleasureGoal;
+        computerPlayer = saved.computerPlayer;
+        PositionX = saved.positionX;
+        PositionY = saved.positionY;
+        PositionZ = saved.positionZ;
+        CurrentTime = saved.currentTime;
+        CurrentTurn = new Turn(Players[currentPlayerPositionInList]);
+        LoadData();
+        return true;
+    }
+
+    private static void LoadData()
+    {
+        Entities = Load<EntityList>("Data/entities");
+        BonusActions = Load<BonusActionList>("Data/bonusActions");
+    }
+
+    private static T Load<T>(string resource)
+    {
+        return (T)new XmlSerializer(typeof(T)).Deserialize(new StringReader(Resources.Load<TextAsset>(resource).text));
+    }
 
     /// <summary>
     /// True once the given number of rounds has passed since the round lastTurnNumber.

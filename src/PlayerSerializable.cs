@@ -75,8 +75,7 @@ public class PlayerSerializable
 
     public Player GetPlayer()
     {
-       // Pleasure is not set here even though the constructor stores it.
-       return new Player() { Id = id, Money = money, Business = business, 
+       return new Player() { Id = id, Money = money, Business = business, Pleasure = pleasure,
             Employer = employer, Position = position == null ? null : position.GetItem(),
             EducationLevels = educationLevels,
             Discounts = discounts, EducationProgress = educationProgress,
