@@ -17,6 +17,9 @@ public static class Host
     public const float FrameTime = 1f / 30;
     private static Dictionary<string, string> shown = new Dictionary<string, string>();
 
+    /// <summary>Shown what changes while the computer plays.</summary>
+    public static Action<List<string>> onComputerTurn;
+
     /// <summary>Starts the engine on the Menu scene.</summary>
     public static void Start()
     {
@@ -48,6 +51,7 @@ public static class Host
             && watch.Elapsed.TotalSeconds < maxSeconds)
         {
             Frames(0.2);
+            if (onComputerTurn != null && Game.Players != null && Game.IsComputerOnTurn()) onComputerTurn(Changes());
         }
     }
 
@@ -170,6 +174,7 @@ public static class Program
         Application.persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "town-game");
         Directory.CreateDirectory(Application.persistentDataPath);
         Host.Start();
+        Host.onComputerTurn = Print;
         Print(Host.Changes());
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")

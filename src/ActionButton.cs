@@ -10,6 +10,7 @@ public class ActionButton : MonoBehaviour {
 	public bool isEducationButton;
 	bool isEducationEnabled;
 	private UnityAction<object> doWorkListener;
+	private UnityAction<object> showButtonListener;
 
 	Color pressedColor;
 
@@ -56,14 +57,24 @@ public class ActionButton : MonoBehaviour {
 	
 	void Awake(){
 		doWorkListener = new UnityAction<object> (DoWork2);
+		showButtonListener = new UnityAction<object> (ShowButton);
 	}
 	void OnEnable(){
 		EnableButton ();
 		EventManager.StartListening ("doWork", doWorkListener);
+		// Enrolling in a course shows the learn button at once.
+		EventManager.StartListening ("showActionButton", showButtonListener);
+		EventManager.StartListening ("showLearnButton", showButtonListener);
 	}
 	
 	void OnDisable(){
 		EventManager.StopListening ("doWork", doWorkListener);
+		EventManager.StopListening ("showActionButton", showButtonListener);
+		EventManager.StopListening ("showLearnButton", showButtonListener);
+	}
+
+	void ShowButton(object ob){
+		EnableButton ();
 	}
 	
 	void DoWork2(object ob){

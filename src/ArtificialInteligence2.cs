@@ -160,10 +160,10 @@ public class ArtificialInteligence2 : MonoBehaviour {
     }
 	
 	private void UsePanelItem() {
-        // && binds tighter than ||. A work location qualifies 4 times in 5, and an education
-        // location always does.
-        if (Game.IsLocationWork(PanelOpenStatic.entity) && IsChance(4, 5) ||
-            Game.IsLocationEducation(PanelOpenStatic.entity)) {//Firma PANEL because player is not there
+        // While work actions are left, a work location qualifies 4 times in 5, and an education
+        // location always does; without them an offer is picked, so the turn goes on.
+        if (workActionCount > 0 && (Game.IsLocationWork(PanelOpenStatic.entity) && IsChance(4, 5) ||
+            Game.IsLocationEducation(PanelOpenStatic.entity))) {//Firma PANEL because player is not there
             if (workActionCount > 0){
                 EventManager.TriggerEvent("doWork", null);
                 pauseTime = GetCurrentTimeInMillis();
@@ -224,7 +224,9 @@ public class ArtificialInteligence2 : MonoBehaviour {
 			else if (!PanelOpenStatic.PanelOpen && playerState == STANDING){
 				MoveToLocation();			
 			}
-			else if (PanelOpenStatic.PanelOpen && playerState == MOVING){
+			// A panel that opens before the move starts (the home panel on the weekend) counts as
+			// arrival too, or no step would leave INITIAL or STANDING.
+			else if (PanelOpenStatic.PanelOpen && !PanelOpenStatic.closing && playerState <= MOVING){
 				SetPanelOpen();
 			}
 			else if (playerState == READY_FOR_RANDOM_SELECTION){

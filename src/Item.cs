@@ -16,7 +16,7 @@ public class Item
     [XmlAttribute] public string sound = string.Empty;
     [XmlAttribute] public string animation = string.Empty;
     [XmlAttribute] public string customEvent = string.Empty;
-    [XmlElement("consumedText")] public string[] consumedText = new string[0];
+    [XmlArray, XmlArrayItem("text")] public string[] consumedText = new string[0];
     [XmlAttribute] public double value;
     [XmlAttribute] public double timeConsumed;
     [XmlAttribute] public double turnValue;
