@@ -103,7 +103,6 @@ public static class Scenes
         ButtonOf("Continue", root, "Weiter").onClick.AddListener(menu.ContinueGameEvent);
         GameObject slot = Obj("PlayerSlot", root);
         ((RectTransform)slot.transform).offsetMax = new Vector2(100, 50);
-        slot.SetActive(false);
         GameObject grid = Obj("PlayerGrid", root);
         ((RectTransform)grid.transform).offsetMax = new Vector2(400, 100);
         ScrollableList list = grid.AddComponent<ScrollableList>();

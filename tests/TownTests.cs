@@ -110,4 +110,29 @@ public class TownTests
         Assert.Equal("Clever Clean Waschstraße", computer.Employer);
         Assert.Empty(Debug.errors);
     }
+
+    [Fact]
+    public void TheMenuGridLaysOutOneFieldPerPlayer()
+    {
+        Scenes.humanPlayers = 2;
+        Scenes.computerPlayer = true;
+        Host.Start();
+        string[] fields = Host.Screen().Where(p => p.Key.Contains(" item at ")).Select(p => p.Value).ToArray();
+        Assert.Equal(new[] { "Feld (-200.00, 0.00) bis (0.00, 100.00)", "Feld (0.00, 0.00) bis (200.00, 100.00)",
+            "Feld (-200.00, -100.00) bis (0.00, 0.00)" }, fields);
+    }
+
+    [Fact]
+    public void TheInfoPanelClosesAndTrainingAndTheShootoutPlayTheirSounds()
+    {
+        NewGame(1, false);
+        Do("press Info");
+        Assert.True(Host.Find("InfoPanel") != null && PanelOpenStatic.InfoPanelOpen);
+        Do("press OK", "click FC Kleve", "press Trainieren");
+        Assert.Equal("Du wirst von Einheit zu Einheit besser.", Baloon());
+        AudioSource.played.Clear();
+        Do("press Elfmeterschießen");
+        Assert.Contains(Baloon(), new[] { "Jaaaa! Du hast gewonnen!!!", "Ahhh... leider hast du verloren " });
+        Assert.Contains(AudioSource.played.Single(), new[] { "gol", "disappointedCrowd" });
+    }
 }
