@@ -47,11 +47,11 @@ public static class Host
     {
         Stopwatch watch = Stopwatch.StartNew();
         Frames(0.4);
-        while ((PanelOpenStatic.moving || PanelOpenStatic.closing || Game.Players != null && Game.IsComputerOnTurn())
-            && watch.Elapsed.TotalSeconds < maxSeconds)
+        for (int step = 1; (PanelOpenStatic.moving || PanelOpenStatic.closing || Game.Players != null && Game.IsComputerOnTurn())
+            && watch.Elapsed.TotalSeconds < maxSeconds; step++)
         {
             Frames(0.2);
-            if (onComputerTurn != null && Game.Players != null && Game.IsComputerOnTurn()) onComputerTurn(Changes());
+            if (onComputerTurn != null && step % 5 == 0 && Game.Players != null && Game.IsComputerOnTurn()) onComputerTurn(Changes());
         }
     }
 

@@ -170,7 +170,9 @@ public static class Scenes
             BuildPanel(panel, entity.name, finishPanel, home);
             if (home)
             {
-                newsImage = ImageOf("News", panel).gameObject;
+                Image news = ImageOf("News", panel);
+                news.sprite = Resources.Load<Sprite>("Sprites/news");
+                newsImage = news.gameObject;
                 newsImage.SetActive(false);
                 homeTable = ImageOf("HomeTable", panel);
                 panel.AddComponent<WeekendScript>().text = Label("WeekendItems", newsImage);

@@ -209,6 +209,46 @@ public class GameTests
     }
 }
 
+public class SaveGameTests
+{
+    [Fact]
+    public void ContinueGivesBackThePlayersWhoseTurnTheRoundAndThePlace()
+    {
+        UnityEngine.Application.persistentDataPath = System.IO.Directory.CreateTempSubdirectory().FullName;
+        Game.NewGame(1, true, 500, 5, 6);
+        Player player = Game.Players[1];
+        player.Pleasure = 12;
+        player.Business = 7;
+        player.Money = 321.5;
+        player.HasPassport = player.HasDriversLicence = player.HasCarInsurance = true;
+        player.CurrentHome = new Item { name = "Haus", type = "home", value = -300, pleasureGain = 5 };
+        player.CurrentCar = new Item { name = "Kleinwagen", turnValue = -20, consumedText = new[] { "Gute Fahrt" } };
+        player.Position = new Item { name = "Waschstraßenoperater", value = 40 };
+        player.Employer = "Clever Clean Waschstraße";
+        player.LastTaxCheckTurnNumber = 2;
+        Game.CurrentTurnNumber = 3;
+        Game.currentPlayerPositionInList = 1;
+        Game.PositionX = 1.5f;
+        Game.CurrentTime = 42;
+        Game.SaveGame();
+        Game.NewGame(2, false, 0, 0, 0);
+
+        Assert.True(Game.LoadGame());
+        Player loaded = Game.CurrentTurn.Player;
+        Assert.Equal(new[] { 2, 7, 12, 3, 2 }, new[] { loaded.Id, loaded.Business, loaded.Pleasure, Game.CurrentTurnNumber, loaded.LastTaxCheckTurnNumber });
+        Assert.Equal(321.5, loaded.Money);
+        Assert.True(loaded.HasPassport && loaded.HasDriversLicence && loaded.HasCarInsurance && !loaded.HasBankAccount);
+        Assert.True(loaded.IsCurrentHomeHouse());
+        Assert.Equal(-300, loaded.CurrentHome.value);
+        Assert.Equal("Gute Fahrt", loaded.CurrentCar.consumedText[0]);
+        Assert.Equal("Clever Clean Waschstraße", loaded.Employer);
+        Assert.True(Game.IsComputerOnTurn());
+        Assert.Equal(new object[] { 500.0, 5, 6, 1.5f, 42.0 }, new object[] { Game.MoneyGoal, Game.BusinessGoal, Game.PleasureGoal, Game.PositionX, Game.CurrentTime });
+        Game.PositionX = 0;
+        Game.CurrentTime = 0;
+    }
+}
+
 public class EventManagerTests
 {
     private int calls;
