@@ -229,7 +229,9 @@ public class ArtificialInteligence2 : MonoBehaviour {
 			else if (PanelOpenStatic.PanelOpen && !PanelOpenStatic.closing && playerState <= MOVING){
 				SetPanelOpen();
 			}
-			else if (playerState == READY_FOR_RANDOM_SELECTION){
+			// Picks wait while no panel is open (the weekend hid it on the way home), since only an
+			// open panel answers them.
+			else if (playerState == READY_FOR_RANDOM_SELECTION && PanelOpenStatic.PanelOpen){
 				UsePanelItem();
 			}			
 			else if (playerState == SELECTION_DONE){

@@ -81,8 +81,10 @@ public class BuildingClick3 : MonoBehaviour {
 		// reachable; every other building's panel is simply hidden.
 		if(gameObjectPanel.name == "PanelHome" && Game.IsDestinationAvailable(building.name)){
 			// Cleared first because HandleMoveToBuildingEvent does nothing while a panel counts as
-			// open.
+			// open. The entity is set here too, since the move does nothing while the figure is
+			// still walking elsewhere and is only turned home.
 			PanelOpenStatic.PanelOpen = false;
+			PanelOpenStatic.entity = entityName;
 			HandleMoveToBuildingEvent(); // MOVE TO GO HOME
 		}else{
 			gameObjectPanel.SetActive(false);
