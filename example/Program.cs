@@ -79,7 +79,7 @@ public static class Host
         Button button = buttons.FirstOrDefault(b => b.name == nameOrText || text(b) == nameOrText)
             ?? buttons.FirstOrDefault(b => text(b).StartsWith(nameOrText));
         if (button == null) return false;
-        button.onClick.Invoke();
+        EngineLoop.Post(button.onClick.Invoke);
         return true;
     }
 

@@ -731,11 +731,16 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        private static readonly List<Action> uiEvents = new List<Action>();
 
         /// <summary>Builds the scene of a name; called whenever a script loads a level.</summary>
         public static Action<string> sceneBuilder;
 
         public static IEnumerable<GameObject> Objects { get { return objects; } }
+
+        /// <summary>A UI event (a button's click) for the next frame: it runs after Start, as the
+        /// event system's does, and a throw is logged.</summary>
+        public static void Post(Action uiEvent) { uiEvents.Add(uiEvent); }
 
         /// <summary>Ends every object of the scene and builds the scene of the name.</summary>
         public static void LoadScene(string name)
@@ -743,6 +748,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.Where(o => o.transform.parent == null).ToArray()) go.Destroy();
             objects.Clear();
             coroutines.Clear();
+            uiEvents.Clear();
             Application.loadedLevelName = name;
             if (sceneBuilder != null) sceneBuilder(name);
         }
@@ -758,6 +764,18 @@ namespace UnityEngine
                 if (!b.isActiveAndEnabled) continue;
                 b.started = true;
                 b.Call("Start");
+            }
+            foreach (Action uiEvent in uiEvents.ToArray())
+            {
+                uiEvents.Remove(uiEvent);
+                try
+                {
+                    uiEvent();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             Send("Update");
             foreach (Coroutine c in coroutines.ToArray()) Step(c);

@@ -18,6 +18,7 @@ public class TownTests
         Host.Frames(0.2);
         Host.Type("Anna");
         Assert.True(Host.Press("OK"));
+        Host.Frames(0.2);
     }
 
     private static void Do(params string[] lines)
