@@ -119,7 +119,8 @@ public static class Game
 
     /// <summary>
     /// Hands the turn to the next player, counts the round when the first player is on turn again,
-    /// charges the new player's turn and tells the figure, the car, the computer and the HUD.
+    /// charges the new player's last turn (from round 2 on, when that player has had one) and tells
+    /// the figure, the car, the computer and the HUD.
     /// </summary>
     public static void EndTurn()
     {
@@ -129,7 +130,10 @@ public static class Game
             CurrentTurnNumber++;
         }
         CurrentTurn = new Turn(Players[currentPlayerPositionInList]);
-        CurrentTurn.Player.OpenTurn();
+        if (CurrentTurnNumber > 1)
+        {
+            CurrentTurn.Player.OpenTurn();
+        }
         EventManager.TriggerEvent("playerSpriteChanged", CurrentTurn.Player.GetCarName());
         EventManager.TriggerEvent("initPlayerState", null);
         EventManager.TriggerEvent("playerChanged", null);

@@ -138,19 +138,22 @@ public class GameTests
     public void EndTurnHandsOnCountsTheRoundAndOpensTheNextTurn()
     {
         Player[] players = Fixture.Start(2);
+        players[0].Pleasure = 30;
         players[1].Pleasure = 30;
         using (Recorder recorder = new Recorder("hunger", "playerSpriteChanged", "initPlayerState", "playerChanged"))
         {
             Game.EndTurn();
-            Assert.Equal(new[] { "hunger", "playerSpriteChanged", "initPlayerState", "playerChanged" }, recorder.Events);
+            Assert.Equal(new[] { "playerSpriteChanged", "initPlayerState", "playerChanged" }, recorder.Events);
+            Assert.Same(players[1], Game.CurrentTurn.Player);
+            Assert.Equal(1, Game.CurrentTurnNumber);
+            Assert.Equal(30, players[1].Pleasure);
+            Assert.Equal(100, Game.CurrentTurn.Time);
+            Game.EndTurn();
+            Assert.Equal("hunger", recorder.Events[3]);
         }
-        Assert.Same(players[1], Game.CurrentTurn.Player);
-        Assert.Equal(1, Game.CurrentTurnNumber);
-        Assert.Equal(15, players[1].Pleasure);
-        Assert.Equal(100, Game.CurrentTurn.Time);
-        Game.EndTurn();
         Assert.Same(players[0], Game.CurrentTurn.Player);
         Assert.Equal(2, Game.CurrentTurnNumber);
+        Assert.Equal(15, players[0].Pleasure);
         Assert.True(Game.TurnsElapsed(1, 1));
         Assert.False(Game.TurnsElapsed(1, 2));
     }
