@@ -16,6 +16,8 @@ public class CustomEventHandler : MonoBehaviour {
 	}
 	
 	void OnDisable(){
+		EventManager.StopListening("Elfemeterschiesseng", Elfemeterschiessen);
+		EventManager.StopListening("Routineuntersuchung", Routineuntersuchung);
 	}
 	
 	private void Elfemeterschiessen(object ob) {

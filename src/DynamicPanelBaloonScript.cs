@@ -33,7 +33,6 @@ public class DynamicPanelBaloonScript : MonoBehaviour {
 			}else{
 				baloon.text = string.Empty;	
 			}
-			baloon.text = string.Empty;
 		}
 	}
 	

@@ -289,6 +289,9 @@ public class PlayerDataHandler : MonoBehaviour
             Game.CurrentTurn.Player.addPleasure(action.pleasureGain);
             EventManager.TriggerEvent("statusChange", null);
             EventManager.TriggerEvent("playTadaSound", null);
+            // A panel still closing from an earlier message opens anew.
+            bonusPanelClosing = false;
+            bonusPanel.SetActive(false);
             bonusPanel.SetActive(true);
             // The show time starts the automatic close sequence in LateUpdate.
             bonusPanelShowTime = ArtificialInteligence2.GetCurrentTimeInMillis();
@@ -301,6 +304,8 @@ public class PlayerDataHandler : MonoBehaviour
         bonusFixedText.text = string.Empty;
         bonusText.text = "Kredit ist abbezahlt!";
         bonusPanelShowTime = ArtificialInteligence2.GetCurrentTimeInMillis();
+        bonusPanelClosing = false;
+        bonusPanel.SetActive(false);
         bonusPanel.SetActive(true);
     }
 

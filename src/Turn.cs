@@ -74,11 +74,11 @@ public class Turn
             if (item.type.StartsWith("studieren"))
             {
                 // The baloon text below checks the conditions in a different order than this test.
-                // If item.available is false and nothing else fails, the message is empty.
+                // If item.available is false and nothing else fails, the item's unavailable text is shown.
                 if (item.available == false || player.CurrentEducation != null || player.HasEducationLevel(item.skillLevel)
                     || player.Money + item.value < 0 || !player.IsNextLevel(item.skillLevel))
                 {
-                    string baloonString = string.Empty;
+                    string baloonString = item.unavailableText;
                     if (player.CurrentEducation != null)
                     {
                         baloonString = "Du studierst schon!";
@@ -352,7 +352,7 @@ public class Turn
                 if (item.available == false || player.CurrentEducation != null || player.HasEducationLevel(item.skillLevel)
                     || player.Money + item.value < 0 || !player.IsNextLevel(item.skillLevel))
                 {
-                    string baloonString = string.Empty;
+                    string baloonString = item.unavailableText;
                     if (player.CurrentEducation != null)
                     {
                         baloonString = "Du studierst schon!";

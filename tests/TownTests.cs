@@ -129,7 +129,8 @@ public class TownTests
         NewGame(1, false);
         Do("press Info");
         Assert.True(Host.Find("InfoPanel") != null && PanelOpenStatic.InfoPanelOpen);
-        Do("press OK", "click FC Kleve", "press Trainieren");
+        // The town left for the menu and continued hears each event once.
+        Do("press OK", "press Menü", "press Weiter", "wait 1.5", "click FC Kleve", "press Trainieren");
         Assert.Equal("Du wirst von Einheit zu Einheit besser.", Baloon());
         AudioSource.played.Clear();
         Do("press Elfmeterschießen");

@@ -126,7 +126,9 @@ namespace ProgressBar
 					int viewWidth = Screen.width;
 					// The font scales with screen width. For example, 1050 px gives size 30.
 					int perc = (int) (viewWidth / 35.0f);
-					m_AttachedText.fontSize = perc;
+					if (m_AttachedText) {
+							m_AttachedText.fontSize = perc;
+					}
 
 				}
 		
@@ -166,6 +168,10 @@ namespace ProgressBar
 									TransitoryValue = 1f;	
 							} else if (TransitoryValue < 0f) {
 									TransitoryValue = 0f;
+							}
+							// Reaching the full fill calls the inspector's completion listeners once.
+							if (TriggerOnComplete && TransitoryValue == 1f && m_Fill.fillAmount < 1f) {
+									OnComplete ();
 							}
 							this.SetFillerSize (TransitoryValue);
 					}

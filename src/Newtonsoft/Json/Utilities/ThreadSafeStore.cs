@@ -53,8 +53,8 @@ namespace Newtonsoft.Json.Utilities
             {
                 if (_store == null)
                 {
-                    _store = new Dictionary<TKey, TValue>();
-                    _store[key] = value;
+                    // Filled before it is published, as below, for lock-free readers in Get.
+                    _store = new Dictionary<TKey, TValue> { { key, value } };
                 }
                 else
                 {
