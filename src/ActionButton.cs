@@ -56,7 +56,7 @@ public class ActionButton : MonoBehaviour {
 	}
 	
 	void Awake(){
-		doWorkListener = new UnityAction<object> (DoWork2);
+		doWorkListener = new UnityAction<object> (DoWork);
 		showButtonListener = new UnityAction<object> (ShowButton);
 	}
 	void OnEnable(){
@@ -77,7 +77,7 @@ public class ActionButton : MonoBehaviour {
 		EnableButton ();
 	}
 	
-	void DoWork2(object ob){
+	void DoWork(object ob){
 		DoWork ();
 	}
 
@@ -141,7 +141,7 @@ public class ActionButton : MonoBehaviour {
 		}
 	}
 	
-	void SomeFunction(object ob){
+	void ShowButtonForEmployer(object ob){
 		if(Game.CurrentTurn.Player.Employer != null && Game.CurrentTurn.Player.Employer.StartsWith(entity)){
 			actionButton.gameObject.SetActive (true);
 		}

@@ -8,7 +8,7 @@ public class BaloonScript : MonoBehaviour
     public Text baloon;
     public string entity; //0 - user, 1 - robot
 
-    private UnityAction<object> someListener; //событие смены выводимого текста в персонажном баллоне
+    private UnityAction<object> baloonChangeListener; //событие смены выводимого текста в персонажном баллоне
 
     // Use this for initialization
     void Start () 
@@ -27,24 +27,24 @@ public class BaloonScript : MonoBehaviour
 
     void Awake ()
     {
-        someListener = new UnityAction<object>(SomeFunction);
+        baloonChangeListener = new UnityAction<object>(ChangeBaloon);
     }
 
     void OnEnable ()
     {
-        EventManager.StartListening ("baloonChange", someListener); //запускаем метод в ответ на событие
-        // This listener is a new delegate, not the one kept in a field like someListener, so
+        EventManager.StartListening ("baloonChange", baloonChangeListener); //запускаем метод в ответ на событие
+        // This listener is a new delegate, not the one kept in a field like baloonChangeListener, so
         // stopping it on disable relies on delegate equality.
         EventManager.StartListening ("baloonReset", new UnityAction<object>(ResetBaloon)); //запускаем метод в ответ на событие
     }
 
     void OnDisable ()
     {
-        EventManager.StopListening ("baloonChange", someListener); //останавливаем метод в ответ на событие
+        EventManager.StopListening ("baloonChange", baloonChangeListener); //останавливаем метод в ответ на событие
         EventManager.StopListening("baloonReset", new UnityAction<object>(ResetBaloon)); //останавливаем метод в ответ на событие
     }
 
-    void SomeFunction (object ob)
+    void ChangeBaloon (object ob)
     {
         setMaxFontSize(ob.ToString());
         baloon.text = ob.ToString();

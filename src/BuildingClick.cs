@@ -12,25 +12,25 @@ public class BuildingClick : MonoBehaviour {
 	public float y;
 	public float z;
 	public GameObject building;
-	UnityAction<object> someListener, touchListener;
+	UnityAction<object> weekendListener, touchListener;
 	public GameObject newsImage;
 
 	void Start () {
 	}
 
 	void Awake() {
-		someListener = new UnityAction<object>( WeekendStart );
+		weekendListener = new UnityAction<object>( WeekendStart );
 		touchListener = new UnityAction<object>( MoveToLocation );
 	}
 
 
 	void OnEnable() {
-		EventManager.StartListening("weekend", someListener);
+		EventManager.StartListening("weekend", weekendListener);
 		EventManager.StartListening("moveToLocation", touchListener);
 	}
 	
 	void OnDisable() {
-		EventManager.StopListening("weekend", someListener);
+		EventManager.StopListening("weekend", weekendListener);
 		EventManager.StopListening("moveToLocation", touchListener);
 	}
 

@@ -43,7 +43,7 @@ public class BuildingClick3 : MonoBehaviour {
 
 	public GameObject building;
 
-	private UnityAction<object> someListener;
+	private UnityAction<object> weekendListener;
 	private UnityAction<object> touchListener;
 
 	public GameObject newsImage;
@@ -58,24 +58,24 @@ public class BuildingClick3 : MonoBehaviour {
 	}
 
 	void Awake(){
-		someListener = new UnityAction<object>(SomeFunction);
+		weekendListener = new UnityAction<object>(WeekendStart);
 		touchListener = new UnityAction<object>(MoveToLocation);
 	}
 
 	void OnEnable(){
-		EventManager.StartListening ("weekend", someListener);
+		EventManager.StartListening ("weekend", weekendListener);
 		EventManager.StartListening ("moveToLocation", touchListener);
 	}
 
 	void OnDisable(){
-		EventManager.StopListening ("weekend", someListener);
+		EventManager.StopListening ("weekend", weekendListener);
 		EventManager.StopListening ("moveToLocation", touchListener);
 	}
 	
 	/* Handler for the case when the next day button is pressed.
 	 * Open the Home panel and move to home image.
 	 */
-	private void SomeFunction(object ob){
+	private void WeekendStart(object ob){
 		PanelOpenStatic.setCurrentPanel (homePanel);
 		// Only the home panel walks back on the weekend event, and only when the home building is
 		// reachable; every other building's panel is simply hidden.

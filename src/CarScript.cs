@@ -28,7 +28,7 @@ public class CarScript : MonoBehaviour {
 
 	private UnityAction<object> playerSpriteChangeListener;
 	private UnityAction<object> initPlayerListener;
-	private UnityAction<object> someListener;
+	private UnityAction<object> weekendListener;
 
 	// Use this for initialization
 	void Start () {
@@ -40,20 +40,20 @@ public class CarScript : MonoBehaviour {
 
 	void Awake(){
 		playerSpriteChangeListener = new UnityAction<object> (PlayerSpriteChanged);
-		someListener = new UnityAction<object> (SomeFunction);
+		weekendListener = new UnityAction<object> (WeekendStarted);
 		initPlayerListener = new UnityAction<object> (SetToHomePosition);
 	}
 
 	void OnEnable(){
 		EventManager.StartListening ("playerSpriteChanged", playerSpriteChangeListener);
-		EventManager.StartListening("weekend", someListener);
+		EventManager.StartListening("weekend", weekendListener);
 		EventManager.StartListening ("initPlayerState", initPlayerListener);
 		
 	}
 	
 	void OnDisable(){
 		EventManager.StopListening ("playerSpriteChanged", playerSpriteChangeListener);
-		EventManager.StopListening ("weekend", someListener);
+		EventManager.StopListening ("weekend", weekendListener);
 		EventManager.StopListening ("initPlayerState", initPlayerListener);
 	}
 
@@ -182,7 +182,7 @@ public class CarScript : MonoBehaviour {
 
 	/* Move to the destination defined by the Game class.
 	 */
-	private void SomeFunction(object ob){
+	private void WeekendStarted(object ob){
 		// Only the active car heads home, and only when it is not already there.
 		if (active && !destinationReached ()) {
 			myAgent.SetDestination (Game.GetHomeDestination ());

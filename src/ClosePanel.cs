@@ -17,7 +17,7 @@ public class ClosePanel : MonoBehaviour {
 
 	private bool closePanelThread;
 
-	private UnityAction<object> someListener;
+	private UnityAction<object> closePanelListener;
 
 	public GameObject finishPanel;
 
@@ -27,15 +27,15 @@ public class ClosePanel : MonoBehaviour {
 	public bool finishTurnOnClose;
 
 	void Awake(){
-		someListener = new UnityAction<object> (ClosePanelEventCustomEvent);
+		closePanelListener = new UnityAction<object> (ClosePanelEventCustomEvent);
 	}
 	
 	void OnEnable(){
-		EventManager.StartListening ("closePanel", someListener);
+		EventManager.StartListening ("closePanel", closePanelListener);
 	}
 	
 	void OnDisable(){
-		EventManager.StopListening ("closePanel", someListener);
+		EventManager.StopListening ("closePanel", closePanelListener);
 	}
 
 	// Use this for initialization

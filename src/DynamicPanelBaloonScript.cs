@@ -8,18 +8,18 @@ using UnityEngine.Events;
 public class DynamicPanelBaloonScript : MonoBehaviour {
 	public Text baloon;
 	private string entity;
-	private UnityAction<object> someListener;
+	private UnityAction<object> baloonChangeListener;
 
 	// Use this for initialization
 	void Start () {
 	}
 
 	void Awake(){
-		someListener = new UnityAction<object>(SomeFunction);
+		baloonChangeListener = new UnityAction<object>(ChangeBaloon);
 	}
 	
 	void OnEnable(){
-		EventManager.StartListening("baloonChange", someListener);
+		EventManager.StartListening("baloonChange", baloonChangeListener);
 		EventManager.StartListening("baloonReset", ResetBaloon);
 		setBalloonText();
 	}
@@ -37,13 +37,13 @@ public class DynamicPanelBaloonScript : MonoBehaviour {
 	}
 	
 	void OnDisable(){
-		EventManager.StopListening ("baloonChange", someListener);
+		EventManager.StopListening ("baloonChange", baloonChangeListener);
 		EventManager.StopListening ("baloonReset", ResetBaloon);
 		// Resets the cap to 160 so the next opening starts from the same limit.
 		baloon.resizeTextMaxSize = 160;
 	}
 	
-	void SomeFunction(object ob){
+	void ChangeBaloon(object ob){
 		if(baloon != null && ob != null){
 			// '|' separates parts in messages, so "A|B" is shown as "A B".
 			string str = ob.ToString().Replace("|", " ");

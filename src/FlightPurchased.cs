@@ -6,8 +6,8 @@ public class FlightPurchased : MonoBehaviour {
 	public GameObject airplane;
 	private Animator animator;
 
-	private UnityAction<object> someListener;
-	private UnityAction<object> someListener0;
+	private UnityAction<object> flyByStartListener;
+	private UnityAction<object> flyByListener;
 
 	/// <summary>
 	/// Static so other scripts can request or cancel a fly-by; cleared again as soon as the flight
@@ -23,26 +23,26 @@ public class FlightPurchased : MonoBehaviour {
 	}
 	
 	void Awake(){
-		someListener = new UnityAction<object>(SomeFunction);
-		someListener0 = new UnityAction<object>(SomeFunction0);
+		flyByStartListener = new UnityAction<object>(StartFlyBy);
+		flyByListener = new UnityAction<object>(RequestFlyBy);
 	}
 	void OnEnable(){
-		EventManager.StartListening ("planeFlyBy", someListener0);
-		EventManager.StartListening ("planeFlyByStart", someListener);
+		EventManager.StartListening ("planeFlyBy", flyByListener);
+		EventManager.StartListening ("planeFlyByStart", flyByStartListener);
 	}
 	
 	void OnDisable(){
-		EventManager.StopListening ("planeFlyBy", someListener0);
-		EventManager.StopListening ("planeFlyByStart", someListener);
+		EventManager.StopListening ("planeFlyBy", flyByListener);
+		EventManager.StopListening ("planeFlyByStart", flyByStartListener);
 	}
 	
-	void SomeFunction (object ob) {
+	void StartFlyBy (object ob) {
 		animator.SetInteger("FlyBy",1);
 		EventManager.TriggerEvent ("playAirplaneSound");
 		flightStarted = true;
 		showFlight = false;
 	}
-	void SomeFunction0 (object ob) {
+	void RequestFlyBy (object ob) {
 		showFlight = true;
 	}
 	void Update () {

@@ -63,12 +63,12 @@ public class PlaySounds : MonoBehaviour
 	/// Stored so that playGamePlaySound subscribes and unsubscribes with one delegate instance. The
 	/// other events pass method groups, which build a new delegate on each call.
 	/// </summary>
-	private UnityAction<object> someListener;
+	private UnityAction<object> gamePlaySoundListener;
 
 	void Awake() {
 		// Awake runs before the first OnEnable, so this field is already set when OnEnable
 		// subscribes it.
-		someListener = PlayGamePlaySound;
+		gamePlaySoundListener = PlayGamePlaySound;
 	}
 
 	/// <summary>
@@ -76,7 +76,7 @@ public class PlaySounds : MonoBehaviour
 	/// the strings the game triggers exactly, so playPartySoundSound keeps its doubled suffix.
 	/// </summary>
 	void OnEnable(){
-		EventManager.StartListening ("playGamePlaySound",someListener);
+		EventManager.StartListening ("playGamePlaySound",gamePlaySoundListener);
 		EventManager.StartListening ("stopGamePlaySound",StopGamePlaySound);
 		EventManager.StartListening ("playIntroSound",PlayIntroSound);
 		EventManager.StartListening ("playOpenPanelSound",PlayOpenPanelSound);
@@ -130,7 +130,7 @@ public class PlaySounds : MonoBehaviour
 	/// Mirrors OnEnable pair for pair. A pair left out here is never removed by this component.
 	/// </summary>
 	void OnDisable(){
-		EventManager.StopListening ("playGamePlaySound",someListener);
+		EventManager.StopListening ("playGamePlaySound",gamePlaySoundListener);
 		EventManager.StopListening ("stopGamePlaySound",StopGamePlaySound);
 		EventManager.StopListening ("playIntroSound",PlayIntroSound);
 		EventManager.StopListening ("playOpenPanelSound",PlayOpenPanelSound);

@@ -7,7 +7,7 @@ public class PlayerAvatarSelection : MonoBehaviour
     public Image avatarImage;
     public Image avatarSelectionImage;
     public int avatarId;
-    private UnityAction<object> gameTypeSelectionListener;
+    private UnityAction<object> avatarChangedListener;
     private bool selectable;
 
 	void Start ()
@@ -16,7 +16,7 @@ public class PlayerAvatarSelection : MonoBehaviour
 
     void OnEnable()
     {
-        EventManager.StartListening("playerAvatarChanged", gameTypeSelectionListener);
+        EventManager.StartListening("playerAvatarChanged", avatarChangedListener);
         // Avatars already taken by other players are greyed out and cannot be chosen.
         selectable = !Game.IsAvatarUsed(avatarId);
         // A player without an avatar (id 0) is given the first free avatar automatically. Every
@@ -32,12 +32,12 @@ public class PlayerAvatarSelection : MonoBehaviour
 
     void OnDisable()
     {
-        EventManager.StopListening("playerAvatarChanged", gameTypeSelectionListener);
+        EventManager.StopListening("playerAvatarChanged", avatarChangedListener);
     }
 
     void Awake()
     {
-        gameTypeSelectionListener = new UnityAction<object>(SetButtonSprites);
+        avatarChangedListener = new UnityAction<object>(SetButtonSprites);
     }
 
     void SetButtonSprites(object ob)

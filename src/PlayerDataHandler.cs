@@ -128,19 +128,17 @@ public class PlayerDataHandler : MonoBehaviour
         if (Game.CurrentTurn.Player.SpriteImageId > 0 || Game.IsComputerOnTurn())
         {
             double money = Game.CurrentTurn.Player.Money;
-            // These local names are swapped relative to the properties they read. The thresholds
-            // below apply to the values as actually read.
-            double pleasure = Game.CurrentTurn.Player.Business;
-            double business = Game.CurrentTurn.Player.Pleasure;
+            double business = Game.CurrentTurn.Player.Business;
+            double pleasure = Game.CurrentTurn.Player.Pleasure;
             int money_add = 1;
             int id = Game.CurrentTurn.Player.SpriteImageId;
             // The avatar sprite has three wealth tiers: 3 when all three limits are exceeded, 2
             // when the lower limits are exceeded, otherwise 1.
-            if (money > 3000 && pleasure > 100 && business > 600)
+            if (money > 3000 && business > 100 && pleasure > 600)
             {
                 money_add = 3;
             }
-            else if (money > 300 && pleasure > 10 && business > 100)
+            else if (money > 300 && business > 10 && pleasure > 100)
             {
                 money_add = 2;
             }   
@@ -261,8 +259,7 @@ public class PlayerDataHandler : MonoBehaviour
         short skillLevel = player.CurrentHome != null ? player.CurrentHome.skillLevel : (short)1;
         if (isHouse)
         {
-			SpriteRenderer spr = houseSprite.GetComponent<SpriteRenderer>();
-			spr.sprite = Resources.Load<Sprite>("Sprites/house" + skillLevel);
+            houseSprite.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Sprites/house" + skillLevel);
             houseSprite.SetActive(true);
             apartmentSprite.SetActive(false);
         }

@@ -13,7 +13,7 @@ public class Status : MonoBehaviour
     public string valueType;
 	private Color yellow;
 	private Color blue;
-    private UnityAction<object> someListener;
+    private UnityAction<object> statusChangeListener;
     // Use this for initialization
     void Start()
     {
@@ -23,25 +23,25 @@ public class Status : MonoBehaviour
 		blue = new Color(124f / 256f, 191f / 256f, 248f / 256f, 1f);
         // Start is needed to draw the value once, because the listener only fires on later
         // statusChange events.
-        SomeFunction(valueType);
+        ShowValue(valueType);
 
     }
 
     void Awake()
     {
-        someListener = new UnityAction<object>(SomeFunction);
+        statusChangeListener = new UnityAction<object>(ShowValue);
     }
     void OnEnable()
     {
-        EventManager.StartListening("statusChange", someListener);
+        EventManager.StartListening("statusChange", statusChangeListener);
     }
 
     void OnDisable()
     {
-        EventManager.StopListening("statusChange", someListener);
+        EventManager.StopListening("statusChange", statusChangeListener);
     }
 
-    void SomeFunction(object ob)
+    void ShowValue(object ob)
     {
         if (valueType == "money")
         {

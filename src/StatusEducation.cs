@@ -10,7 +10,7 @@ public class StatusEducation : MonoBehaviour
     public Image eduStar2;
     public Image eduStar3;
     public string valueType;
-    private UnityAction<object> someListener;
+    private UnityAction<object> educationLevelChangeListener;
     // Use this for initialization
     void Start()
     {
@@ -22,19 +22,19 @@ public class StatusEducation : MonoBehaviour
 
     void Awake()
     {
-        someListener = new UnityAction<object>(SomeFunction);
+        educationLevelChangeListener = new UnityAction<object>(EducationLevelChanged);
     }
     void OnEnable()
     {
-        EventManager.StartListening("educationLevelChange", someListener);
+        EventManager.StartListening("educationLevelChange", educationLevelChangeListener);
     }
 
     void OnDisable()
     {
-        EventManager.StopListening("educationLevelChange", someListener);
+        EventManager.StopListening("educationLevelChange", educationLevelChangeListener);
     }
 
-    void SomeFunction(object ob)
+    void EducationLevelChanged(object ob)
     {
         if (valueType == "education")
         {
