@@ -47,7 +47,7 @@ public class ActionButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		//Type in RGB, range, 0 to 255 and Color stores it in Range 0-1
-		pressedColor = new Color(182/256.0f, 108/256.0f, 214/ 256.0f, 1/1.0f);
+		pressedColor = new Color(182/256.0f, 108/256.0f, 214/ 256.0f, 1f);
 	}
 
 	// Update is called once per frame

@@ -239,7 +239,6 @@ public class ArtificialInteligence : MonoBehaviour {
 	}
 
 	public long GetCurrentTimeInMillis(){
-		// Ticks are 100 ns, so dividing by 10000 gives milliseconds in local time.
-		return System.DateTime.Now.Ticks / 10000;
+		return System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
 	}
 }

@@ -252,7 +252,6 @@ public class ArtificialInteligence2 : MonoBehaviour {
 	}
 	
 	public static long GetCurrentTimeInMillis() {
-		// DateTime ticks are 100 ns, so dividing by 10000 gives milliseconds.
-		return System.DateTime.Now.Ticks / 10000;
+		return System.DateTime.Now.Ticks / System.TimeSpan.TicksPerMillisecond;
 	}
 }

@@ -16,8 +16,7 @@ public class BackToMenu : MonoBehaviour {
         Game.PositionX = agent.nextPosition.x;
         Game.PositionY = agent.nextPosition.y;
         Game.PositionZ = agent.nextPosition.z;
-        double currentTime = Game.CurrentTurn.Time;
-        Game.CurrentTime = currentTime;
+        Game.CurrentTime = Game.CurrentTurn.Time;
         Game.SaveGame();
         // Cleared only after saving, so the menu starts with no turn, players or open panel.
         Game.CurrentTurn = null;

@@ -80,15 +80,15 @@ public class BaloonScript : MonoBehaviour
                     for (int i = 0; i < words.Length; i++)
                         if (words[i].Length > maxCountWord.Length)
                             maxCountWord = words[i];
-                int tmpInt = baloon.fontSize;
-                float boardW = ((RectTransform)baloon.GetComponent<RectTransform>()).rect.width;
+                int fontSize = baloon.fontSize;
+                float boardW = baloon.GetComponent<RectTransform>().rect.width;
                 // One extra character is measured with the word so the computed size leaves a
                 // little margin before the word would wrap.
-                Vector2 sizeW = new GUIStyle {fontSize = tmpInt, font = baloon.font}.CalcSize(new GUIContent(maxCountWord + "a"));
+                Vector2 sizeW = new GUIStyle {fontSize = fontSize, font = baloon.font}.CalcSize(new GUIContent(maxCountWord + "a"));
                 float wordW = sizeW.x;
                  // Font size scales linearly with width: at size 14, a balloon 200 wide and a
                  // longest word measuring 140 give a maximum size of 20.
-                 int fontMaxSize = (int)((tmpInt*boardW)/wordW);
+                 int fontMaxSize = (int)((fontSize*boardW)/wordW);
 
                 baloon.resizeTextMaxSize = fontMaxSize;
             }

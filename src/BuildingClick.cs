@@ -82,8 +82,7 @@ public class BuildingClick : MonoBehaviour {
 			if(BuildingSelected.LastBuildingSelected != null) {
 				// State 2 returns the previous building toward idle, and state 1 highlights this
 				// one.
-				BuildingSelected.LastBuildingSelected.GetComponent<Animator>().SetInteger("BuildingState", 2); // Back
-																											   // To (almost idle)
+				BuildingSelected.LastBuildingSelected.GetComponent<Animator>().SetInteger("BuildingState", 2); // Back To (almost idle)
 			}
 			if(building != null) {
 				building.GetComponent<Animator>().SetInteger("BuildingState",1);

@@ -105,8 +105,7 @@ public class CarScript : MonoBehaviour {
 		 */
 		if (active && ArtificialInteligence2.GetCurrentTimeInMillis () - activationTime > 1000 && Game.CurrentTurn != null) {
 			// checks if this player is active. If not switch the visibility as long as it is not found.
-			bool visibilityCheck = CheckVisibility();
-			if(visibilityCheck){
+			if(CheckVisibility()){
 				return;
 			}
 			 
@@ -155,7 +154,7 @@ public class CarScript : MonoBehaviour {
 					lastDirectionState = 4;
 				}
 			}
-			else if(myAgent.velocity.z < -0)
+			else if(myAgent.velocity.z < 0)
 			{
 				if(!lastDirectionState.Equals(3)){
 					animator.SetInteger ("Direction", 3);

@@ -28,7 +28,7 @@ public class CustomEventHandler : MonoBehaviour {
 		int gain = 0;
         if (matched == 0) {
 			message = "Ahhh... leider hast du verloren ";
-            gain = 0 - 5;
+            gain = -5;
 			EventManager.TriggerEvent("playDisappointedCrowdSound",null);
         }else{
         	message = "Jaaaa! Du hast gewonnen!!!";
@@ -56,7 +56,7 @@ public class CustomEventHandler : MonoBehaviour {
         }else{
 			message = "Oje, da müssen wir bohren, aber wie sie wissen tut es bei uns nicht weh";
 			EventManager.TriggerEvent("playDentistSound",null);
-			gain = 0 - 5;
+			gain = -5;
 		}
 		Game.CurrentTurn.Player.addPleasure(gain);
 		EventManager.TriggerEvent("baloonChange", message);

@@ -90,8 +90,7 @@ public class DynamicPanelBaloonScript : MonoBehaviour {
 				
 				GUIStyle style = new GUIStyle();
 				style.fontSize = fontsize;
-				Font font = baloon.font;
-				style.font = font;
+				style.font = baloon.font;
 				// The extra "a" adds one letter of margin to the measured width.
 				Vector2 requiredRect = style.CalcSize(new GUIContent(longestline + "a"));
 				float longestLineWidth = requiredRect.x;

@@ -452,7 +452,7 @@ public class Player
             // means discipline 2 and level 3. Levels never decrease, and a discipline of 4 or more
             // is out of range for educationLevels.
             int level = currentEducation.skillLevel % 100;
-            int discipline = ((int)currentEducation.skillLevel / 100);
+            int discipline = currentEducation.skillLevel / 100;
             if (level > educationLevels[discipline])
             {
                 educationLevels[discipline] = level;
@@ -671,7 +671,7 @@ public class Player
         // A required level is encoded as discipline * 100 + level. Values whose discipline is out
         // of range return false.
         int level = requiredLevel % 100;
-        int discipline = ((int)requiredLevel / 100);
+        int discipline = requiredLevel / 100;
         if(educationLevels != null && educationLevels.Length > discipline)
         {
             int levelFromPlayer = educationLevels[discipline];
@@ -683,7 +683,7 @@ public class Player
     public bool IsNextLevel(int newLevel)
     {
         int level = newLevel % 100;
-        int discipline = ((int)newLevel / 100);
+        int discipline = newLevel / 100;
         if (educationLevels != null && educationLevels.Length > discipline)
         {
             int levelFromPlayer = educationLevels[discipline];
@@ -921,7 +921,7 @@ public class Player
         int level = skillLevel % 100;
         // Here the encoding is shifted by one compared with HasEducationLevel: a skill of 101
         // means discipline 0 and level 1. The hundreds value 99 means any of disciplines 1 to 3.
-        int discipline = (int)skillLevel / 100 - 1;
+        int discipline = skillLevel / 100 - 1;
         if (discipline == 98)
         {
             return educationLevels[1] >= level || educationLevels [2] >= level || educationLevels [3] >= level;

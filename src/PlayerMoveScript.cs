@@ -160,8 +160,7 @@ public class PlayerMoveScript : MonoBehaviour
         if (active && (ArtificialInteligence2.GetCurrentTimeInMillis() - activationTime) > 1000 && Game.CurrentTurn != null)
         {
                     
-            bool change = CheckVisibility();
-            if (change)
+            if (CheckVisibility())
             {
                 return; // animation is still running, waiting for it to end
             }
@@ -225,7 +224,7 @@ public class PlayerMoveScript : MonoBehaviour
                 lastDirectionState = (2 + currentPlayerId * 10);
             }
         }
-        else if (myAgent.velocity.z < -0)
+        else if (myAgent.velocity.z < 0)
         {			
 			if (lastDirectionState != (1 + currentPlayerId * 10))
             {
@@ -250,8 +249,7 @@ public class PlayerMoveScript : MonoBehaviour
         }
         else
         {
-            // DateTime ticks are 100 ns units, so dividing by 10000 gives milliseconds.
-            var delta = (System.DateTime.Now.Ticks - changeTime) / 10000; // millis
+            var delta = (System.DateTime.Now.Ticks - changeTime) / TimeSpan.TicksPerMillisecond;
             if (changeTime == 0 || delta > 1000)
             {
                 // The idle state is set only once; otherwise the velocity decides the walk

@@ -41,7 +41,7 @@ public class ScrollableList : MonoBehaviour
                 j++;
 
             // Create an instance of the item prefab for each item.
-            GameObject item = (GameObject)Instantiate(itemPrefab);
+            GameObject item = Instantiate(itemPrefab);
             item.name = gameObject.name + " item at (" + i + "," + j + ")";
             item.transform.parent = gameObject.transform;
 

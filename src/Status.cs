@@ -62,7 +62,7 @@ public class Status : MonoBehaviour
         {
             int pleasuregoal = Game.PleasureGoal;
             int pleasure = Game.CurrentTurn.Player.Pleasure;
-            textField.text = "Gefühl:" + Game.CurrentTurn.Player.Pleasure.ToString()+ "/" + pleasuregoal;;
+            textField.text = "Gefühl:" + Game.CurrentTurn.Player.Pleasure.ToString()+ "/" + pleasuregoal;
 			textField.color = pleasuregoal < pleasure ? blue : yellow;
         }
         else if (valueType == "time")
