@@ -245,11 +245,11 @@ public class PlayerMoveScript : MonoBehaviour
             currentPlayerId = Game.currentPlayerPositionInList;
             animator.SetInteger("Direction", 6 + currentPlayerId);
             lastDirectionState = 6 + currentPlayerId;
-            changeTime = System.DateTime.Now.Ticks;
+            changeTime = ArtificialInteligence2.GetCurrentTimeInMillis();
         }
         else
         {
-            var delta = (System.DateTime.Now.Ticks - changeTime) / TimeSpan.TicksPerMillisecond;
+            var delta = ArtificialInteligence2.GetCurrentTimeInMillis() - changeTime;
             if (changeTime == 0 || delta > 1000)
             {
                 // The idle state is set only once; otherwise the velocity decides the walk
